@@ -1,0 +1,40 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GUIFollow3DObject : MonoBehaviour {
+    public GameObject Object3DtoFollow;
+	// Use this for initialization
+    
+	public virtual void Start () {	
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+	
+	}
+    public virtual void OnGUI() {
+
+        float alpha = Object3DtoFollow.GetComponent<Renderer>().material.color.a;
+        Color oldGuiTextColor = GetComponent<GUITexture>().color;
+        oldGuiTextColor.a = alpha;
+        GetComponent<GUITexture>().color = oldGuiTextColor;
+
+        Vector3 screochpoint = Camera.main.WorldToScreenPoint(Object3DtoFollow.transform.position);
+    	Vector2 pos = new Vector2(screochpoint.x, screochpoint.y);
+    	Vector2 vikpos = GUIUtility.ScreenToGUIPoint(pos);
+    	
+    	GameObject guitext = gameObject;
+    	
+    	GUITexture textureX = guitext.GetComponent<GUITexture>();
+    	Rect insetX = textureX.pixelInset;
+    	
+    	insetX.x = screochpoint.x;
+    	textureX.pixelInset = insetX;
+    	
+    	GUITexture textureY = guitext.GetComponent<GUITexture>();
+    	Rect insetY = textureY.pixelInset;
+    	
+    	insetY.y = screochpoint.y;
+    	textureY.pixelInset = insetY;
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+
+[System.Serializable]
+public class PauseMenu : MonoBehaviour
+{
+	public virtual void  Update ()
+	{       
+	    if (Input.GetKeyDown ("escape")) {
+		}
+	}
+}
