@@ -11,5 +11,7 @@ public class ExtraCameraFadeOutCollision : MonoBehaviour
     }
     
     public virtual void OnCollisionEnter(Collision collision) {
+        extraCameraScript.CameraFadeOut(extraCameraScript.fadeOutAmount, extraCameraScript.fadeOutTime);
+        StartCoroutine(extraCameraScript.DisableCamerasForNextShot(extraCameraScript.fadeOutTime));
     }
 }

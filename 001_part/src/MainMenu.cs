@@ -32,6 +32,7 @@ public class MainMenu : MonoBehaviour
         iTween.CameraFadeAdd();
         iTween.CameraFadeTo(1f, 1f);
         yield return new WaitForSeconds(2);
+        Application.LoadLevel(1);
     }
     public virtual void Options()
     {
@@ -46,11 +47,11 @@ public class MainMenu : MonoBehaviour
         iTween.ValueTo(tmpObj, new Hashtable() { { "from", groupPos.x }, { "to", (groupPos.x - Screen.width) }, { "onupdate", "AnimateHS" }, { "easetype", "easeInOutBack" }, { "time", 1.5f } });
     }
     /// <summary>
-    /// Ignores the tween value and jumps straight to the end position, so the slide is not eased.
+    /// Follows the tween value, so the menu slides one screen left and the scores page stays in view.
     /// </summary>
-    public virtual void AnimateHS(int i)
+    public virtual void AnimateHS(float i)
     {
-        mainMenuPosition.x = (groupPos.x - Screen.width);
+        mainMenuPosition.x = i;
     }
     public virtual void Credits()
     {

@@ -8,6 +8,7 @@ public class PauseMenu : MonoBehaviour
 	public virtual void  Update ()
 	{       
 	    if (Input.GetKeyDown ("escape")) {
+			GameMaster.togglePause();
 		}
 	}
 }
