@@ -20,7 +20,7 @@ public class iTween : MonoBehaviour
 	public virtual void Update()
 	{
 		elapsed += Time.deltaTime;
-		float part = time > 0 ? Mathf.Clamp01(elapsed / time) : 1;
+		float part = time > 0 ? Mathf.Clamp01(elapsed / time + 1e-5f) : 1; // the step adds up to the time only nearly
 		apply(from + (to - from) * part);
 		if (part >= 1) Destroy(this);
 	}
