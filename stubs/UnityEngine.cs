@@ -160,7 +160,7 @@ namespace UnityEngine
 			if (next != null) Load(next);
 			frame++;
 			time += step;
-			foreach (var b in Live().Where(b => b.enabled && !b.started)) { b.started = true; Call(b, "Start"); }
+			foreach (var b in Live().Where(b => b && b.enabled && !b.started)) { b.started = true; Call(b, "Start"); }
 			Run("FixedUpdate");
 			Run("Update");
 			foreach (var r in routines.ToList())

@@ -10,7 +10,7 @@ public class Score : MonoBehaviour
 		cleanBasketScript = (CleanBasketScript)GameObject.Find("Ball").GetComponent("CleanBasketScript");
 	}
 
-	// Called by Trigger for each basket: one point, and a clean basket when the ball touched nothing on its way.
+	// Called by Trigger for each basket: one point, and a clean basket while the ball has not hit the rim, board or support.
 	public virtual void AddScore () {
 		GameMaster.score++;
 		if (cleanBasketScript.CleanBasket)
