@@ -70,9 +70,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
-		public void SendMessage(string method) => gameObject.SendMessage(method);
 		public void SendMessage(string method, object value) => gameObject.SendMessage(method, value);
 		public void BroadcastMessage(string method, object value) => gameObject.BroadcastMessage(method, value);
 	}
