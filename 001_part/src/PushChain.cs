@@ -5,7 +5,7 @@ public class PushChain : MonoBehaviour {
 	public virtual void Start () {	
 	}
 	
-	public virtual void FixedUpdate () {
+	public virtual void Update () {
 	    if (Input.GetKeyDown("e"))
 	        GetComponent<Rigidbody>().AddForce(Vector3.forward*100);
 	}
