@@ -23,15 +23,13 @@ public class GUIFollow3DObject : MonoBehaviour {
     	Vector2 pos = new Vector2(screochpoint.x, screochpoint.y);
     	Vector2 vikpos = GUIUtility.ScreenToGUIPoint(pos);
     	
-    	GameObject guitext = gameObject;
-    	
-    	GUITexture textureX = guitext.GetComponent<GUITexture>();
+    	GUITexture textureX = GetComponent<GUITexture>();
     	Rect insetX = textureX.pixelInset;
     	
     	insetX.x = screochpoint.x;
     	textureX.pixelInset = insetX;
     	
-    	GUITexture textureY = guitext.GetComponent<GUITexture>();
+    	GUITexture textureY = GetComponent<GUITexture>();
     	Rect insetY = textureY.pixelInset;
     	
     	insetY.y = screochpoint.y;

@@ -102,8 +102,7 @@ public class MainMen_Hacked : MonoBehaviour
         // While true, ResizeFonts does not snap the horizontal position, letting the tween move
         // freely.
         AnimatingGUI = true;
-        GameObject tmpObj = gameObject;
-        iTween.ValueTo(tmpObj, new Hashtable() { { "from", from }, { "to", to }, { "onupdate", "AnimateMenu" }, { "easetype", ease }, { "time", 1.3f } });
+        iTween.ValueTo(gameObject, new Hashtable() { { "from", from }, { "to", to }, { "onupdate", "AnimateMenu" }, { "easetype", ease }, { "time", 1.3f } });
         // Waits a little past the 1.3 second tween so the last update lands before snapping
         // resumes.
         yield return new WaitForSeconds(1.5f);
@@ -123,8 +122,7 @@ public class MainMen_Hacked : MonoBehaviour
         {
             StartCoroutine(hsController.getScores());
         }
-        GameObject tmpObj = gameObject;
-        iTween.ValueTo(tmpObj, new Hashtable() { { "from", from }, { "to", to }, { "onupdate", "AnimateHS" }, { "easetype", "EaseInOutSine" }, { "time", 1.3f } });
+        iTween.ValueTo(gameObject, new Hashtable() { { "from", from }, { "to", to }, { "onupdate", "AnimateHS" }, { "easetype", "EaseInOutSine" }, { "time", 1.3f } });
         yield return new WaitForSeconds(1.5f);
         AnimatingGUI = false;
     }

@@ -42,9 +42,8 @@ public class MainMenu : MonoBehaviour
     {
         Debug.Log("HighScores");
         StartCoroutine(hsController.getScores());
-        GameObject tmpObj = gameObject;
         // iTween calls AnimateHS by name on every update.
-        iTween.ValueTo(tmpObj, new Hashtable() { { "from", groupPos.x }, { "to", (groupPos.x - Screen.width) }, { "onupdate", "AnimateHS" }, { "easetype", "easeInOutBack" }, { "time", 1.5f } });
+        iTween.ValueTo(gameObject, new Hashtable() { { "from", groupPos.x }, { "to", (groupPos.x - Screen.width) }, { "onupdate", "AnimateHS" }, { "easetype", "easeInOutBack" }, { "time", 1.5f } });
     }
     /// <summary>
     /// Follows the tween value, so the menu slides one screen left and the scores page stays in view.

@@ -12,14 +12,13 @@ public class MusicController : MonoBehaviour {
 	}
 	
 	public virtual void fadeMusic (Vector2 fromTo) {
-		GameObject musicObject = gameObject;
 		Hashtable tweenArgs = new Hashtable();
 		tweenArgs.Add("from", fromTo.x);
 		tweenArgs.Add("to", fromTo.y);
 		tweenArgs.Add("onupdate", "fadeOutMusicTween");
 		tweenArgs.Add("easetype", "linear");
 		tweenArgs.Add("time", 4);
-		iTween.ValueTo(musicObject, tweenArgs);
+		iTween.ValueTo(gameObject, tweenArgs);
 	}
 	public virtual void fadeOutMusicTween (float  i) {
 		GetComponent<AudioSource>().volume = i;

@@ -29,11 +29,10 @@ public class Timer : MonoBehaviour
 	//Update is called once per frame
 	public virtual void Update()
 	{
-		Timer script = this;
 		//We need to start the timer when we want it
 		if (timerIsRunning)
 		{
-			script.RunTimer(); //Calls the run timer
+			RunTimer(); //Calls the run timer
 		} 
 	}
 	
