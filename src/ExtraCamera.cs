@@ -93,10 +93,10 @@ public class ExtraCamera : MonoBehaviour
     }
 //This layer is used to fade all cameras at once, with a static gameobject.
 	private void findAndChangeCameraFadeObjectLayer () {
-		GameObject findCameraItween = GameObject.Find("iTween Camera Fade");
-		if(findCameraItween) {
+		GameObject cameraFade = GameObject.Find("iTween Camera Fade");
+		if(cameraFade) {
 			//used 15 because out of 32 layers from 0-31, layer 15 is the camera, however i want the black background in front of the camera, so layer 16 it is.
-			findCameraItween.layer = 16;
+			cameraFade.layer = 16;
 		}
 	}
 

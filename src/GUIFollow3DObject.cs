@@ -19,20 +19,20 @@ public class GUIFollow3DObject : MonoBehaviour {
         oldGuiTextColor.a = alpha;
         GetComponent<GUITexture>().color = oldGuiTextColor;
 
-        Vector3 screochpoint = Camera.main.WorldToScreenPoint(Object3DtoFollow.transform.position);
-    	Vector2 pos = new Vector2(screochpoint.x, screochpoint.y);
-    	Vector2 vikpos = GUIUtility.ScreenToGUIPoint(pos);
+        Vector3 screenPoint = Camera.main.WorldToScreenPoint(Object3DtoFollow.transform.position);
+    	Vector2 pos = new Vector2(screenPoint.x, screenPoint.y);
+    	Vector2 guiPoint = GUIUtility.ScreenToGUIPoint(pos);
     	
     	GUITexture textureX = GetComponent<GUITexture>();
     	Rect insetX = textureX.pixelInset;
     	
-    	insetX.x = screochpoint.x;
+    	insetX.x = screenPoint.x;
     	textureX.pixelInset = insetX;
     	
     	GUITexture textureY = GetComponent<GUITexture>();
     	Rect insetY = textureY.pixelInset;
     	
-    	insetY.y = screochpoint.y;
+    	insetY.y = screenPoint.y;
     	textureY.pixelInset = insetY;
     }
 }

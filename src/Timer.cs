@@ -66,9 +66,9 @@ public class Timer : MonoBehaviour
 			// guiTime 75.46 gives 01:15:04. The last field shows tenths of a second, 0–9.
 			int minutes = (int)(guiTime / 60); //Give us the minutes
 			int seconds = (int)(guiTime % 60); //Gives us the seconds
-			int miliseconds = (int)((guiTime * 10) % 10);//Gives us the tenth of second in a int from 0-9
+			int tenths = (int)((guiTime * 10) % 10);//Gives us the tenth of second in a int from 0-9
 			
-		timerUIText.text = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, miliseconds);
+		timerUIText.text = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, tenths);
 
 		}
 		else
